@@ -1,0 +1,19 @@
+using System.Configuration.Install;
+using System.ServiceProcess;
+using System.Windows.Forms;
+
+namespace BIZCAS2
+{
+    static class Program
+    {
+        /// <summary>
+        /// Punkt wejścia głównego aplikacji.
+        /// </summary>
+        static void Main()
+        {
+                Application.EnableVisualStyles();
+                Application.SetCompatibleTextRenderingDefault(false);
+                Application.Run(new Form1());
+        }
+    }
+}

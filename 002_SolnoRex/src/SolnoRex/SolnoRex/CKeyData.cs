@@ -1,0 +1,10 @@
+namespace Define
+{
+	public class CKeyData
+	{
+		public int nFunctionNormal;
+		public int nFunctionShift;
+		public int nPluNoNormal;
+		public int nPluNoShift;
+	}
+}
