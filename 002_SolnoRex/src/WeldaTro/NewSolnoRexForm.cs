@@ -66,7 +66,7 @@ namespace SolnoRex
             this.cpbProgress.DisplayStyle = ProgressBarDisplayText.CustomText;
             this.tbBottom.Visible = false;
             this.cpbProgress.Visible = true;
-            if (CAS.komunikacja.PASEKPOSTEPU.ToString().Equals("0"))
+            if (CAS != null && CAS.komunikacja.PASEKPOSTEPU.ToString().Equals("0"))
             {
                 this.WindowState = FormWindowState.Minimized;
                 this.ShowInTaskbar = false;
