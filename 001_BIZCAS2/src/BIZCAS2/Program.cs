@@ -9,8 +9,13 @@ namespace BIZCAS2
         /// <summary>
         /// Punkt wejścia głównego aplikacji.
         /// </summary>
-        static void Main()
+        static void Main(string[] args)
         {
+                if (args.Length > 0 && args[0] == "/service")
+                {
+                    ServiceBase.Run(new Service1());
+                    return;
+                }
                 Application.EnableVisualStyles();
                 Application.SetCompatibleTextRenderingDefault(false);
                 Application.Run(new Form1());

@@ -37,7 +37,7 @@ namespace BIZCAS2
                     }
 
                     if (interrupted) return;
-                    String plikZrodlowy = file.Substring(file.LastIndexOf("\\") + 1);
+                    String plikZrodlowy = file.Substring(file.LastIndexOf(Path.DirectorySeparatorChar) + 1);
                     String logFileName = plikZrodlowy + ".log";
 
                     try
@@ -130,9 +130,9 @@ namespace BIZCAS2
 
         private string rebuildPath(string path)
         {
-            if (path != null && path.ElementAt(path.Length - 1) != '\\')
+            if (path != null && path.ElementAt(path.Length - 1) != Path.DirectorySeparatorChar)
             {
-                return path + "\\";
+                return path + Path.DirectorySeparatorChar;
             }
             else
             {
@@ -170,7 +170,7 @@ namespace BIZCAS2
             }
             else
             {
-                String newFileName = rebuildPath(c.getValue("PARAMETRY_PRACY", "KATALOG_NIE_WYSLANE")) + plikZrodlowy.Substring(plikZrodlowy.LastIndexOf("\\") + 1); 
+                String newFileName = rebuildPath(c.getValue("PARAMETRY_PRACY", "KATALOG_NIE_WYSLANE")) + plikZrodlowy.Substring(plikZrodlowy.LastIndexOf(Path.DirectorySeparatorChar) + 1); 
                 File.Move(plikZrodlowy, newFileName); // bez metody getDestinationFile bo mam go wpliku logu
             }
         }
