@@ -25,7 +25,7 @@ namespace NewPCas
             Process process = new Process();
 
             process.StartInfo.FileName = "SolnoRex.exe";
-            process.StartInfo.Arguments = Application.StartupPath + "\\" + filenameXml;
+            process.StartInfo.Arguments = Path.Combine(Application.StartupPath, filenameXml);
             process.StartInfo.UseShellExecute = false;
             process.StartInfo.CreateNoWindow = false;  
             process.Start();
