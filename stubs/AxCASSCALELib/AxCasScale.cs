@@ -68,6 +68,7 @@ namespace AxCASSCALELib
             {
                 int i = pamiec.FindIndex(p => p.StartsWith(sData.Substring(0, 10)));
                 if (i < 0) pamiec.Add(sData); else pamiec[i] = sData;
+                File.WriteAllLines(plik, pamiec, Encoding.UTF8);
             }
             else if (nTransType == 2)
             {
@@ -78,8 +79,8 @@ namespace AxCASSCALELib
             {
                 int i = pamiec.FindIndex(p => p.StartsWith(sData.Substring(6, 4) + sData.Substring(0, 6)));
                 if (i < 0) iResult = 1002; else pamiec.RemoveAt(i);
+                File.WriteAllLines(plik, pamiec, Encoding.UTF8);
             }
-            File.WriteAllLines(plik, pamiec, Encoding.UTF8);
             RecvEventString?.Invoke(this, new _DCasScaleEvents_RecvEventStringEvent(nTransType, nDataType, iResult, sOdpowiedz));
             return 1;
         }

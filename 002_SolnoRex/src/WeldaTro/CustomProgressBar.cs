@@ -32,12 +32,9 @@ namespace SolnoRex
         {
             Rectangle rect = ClientRectangle;
             e.Graphics.Clear(BackColor);
-            int zakres = Maximum - Minimum;
-            if (zakres > 0)
-            {
-                e.Graphics.FillRectangle(SystemBrushes.Highlight, 0, 0, rect.Width * (Value - Minimum) / zakres, rect.Height);
-            }
-            string sText = DisplayStyle == ProgressBarDisplayText.Percentage ? (zakres > 0 ? (Value - Minimum) * 100 / zakres : 0) + "%" : CustomText;
+            int procent = Maximum > Minimum ? (Value - Minimum) * 100 / (Maximum - Minimum) : 0;
+            e.Graphics.FillRectangle(SystemBrushes.Highlight, 0, 0, rect.Width * procent / 100, rect.Height);
+            string sText = DisplayStyle == ProgressBarDisplayText.Percentage ? procent + "%" : CustomText;
             TextRenderer.DrawText(e.Graphics, sText, Font, rect, ForeColor, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
         }
     }
