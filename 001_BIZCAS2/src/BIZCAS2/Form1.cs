@@ -120,6 +120,7 @@ namespace BIZCAS2
             {
                 t.stop();
                 thr.Join();
+                notifyIcon.Dispose();
             }
             else
             {
