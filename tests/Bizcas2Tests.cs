@@ -107,10 +107,14 @@ namespace Tests
             try
             {
                 Czekaj(() => File.Exists("bizerba/a.wa_sent"));
+                // SIGTERM: mono-service woła OnStop tylko wtedy, gdy OnStart się zakończył
+                Process.Start("kill", "-TERM " + usluga.Id).WaitForExit();
+                Assert.True(usluga.WaitForExit(30000));
+                Assert.Equal(0, usluga.ExitCode);
             }
             finally
             {
-                usluga.Kill();
+                if (!usluga.HasExited) usluga.Kill();
             }
             Assert.Equal(new[] { "Schab" }, NazwyNaWadze());
         }

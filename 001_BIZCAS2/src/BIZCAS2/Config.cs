@@ -31,7 +31,7 @@ namespace BIZCAS2
                     continue;
 
                 // znajdz sekcje
-                if (line.Contains("[") && line.Contains("]"))
+                if (line.Trim().StartsWith("[") && line.Contains("]"))
                 {
                     sekcja = line.Replace("[", "").Replace("]", "");
                     continue;
@@ -40,8 +40,8 @@ namespace BIZCAS2
                 // znajdz parametr 
                 if (line.Contains("=") && sekcja != null)
                 {
-                    String key = line.Substring(0, line.LastIndexOf('=')).Trim();
-                    String value = line.Substring(line.LastIndexOf('=') + 1).Trim();
+                    String key = line.Substring(0, line.IndexOf('=')).Trim();
+                    String value = line.Substring(line.IndexOf('=') + 1).Trim();
 
                     try
                     {

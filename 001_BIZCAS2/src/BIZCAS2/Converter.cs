@@ -54,106 +54,112 @@ namespace BIZCAS2
 
             String fileTmp = inFileName + "_";
 
-            ConvertAnsiToUTF8(inFileName, fileTmp);
-            xml2.Load(fileTmp);
-            XmlNode sendto = xml2.DocumentElement.SelectSingleNode("SEND_TO/WAGA");
-            if (sendto != null)
+            try
             {
-                nrVirtualWeigh = sendto["NUMER"].InnerText;
-                department = sendto["SEKCJA"].InnerText;
-            }
-
-            addToNode(xmlDoc, execNode, "RODZAJWAGI", getValue("WAGA_RODZAJ_WAGI", nrVirtualWeigh, ""));                   
-            addToNode(xmlDoc, execNode, "Typ", getValue("KOMUNIKACJA", "TYP", "TCPIP"));
-            addToNode(xmlDoc, execNode, "Adres", getValue("WAGA_NUMER_IP", nrVirtualWeigh, ""));
-            addToNode(xmlDoc, execNode, "Port", getValue("WAGA_NUMER_PORT", nrVirtualWeigh, "20304"));
-            addToNode(xmlDoc, execNode, "BaudRate", "19200");
-
-            addToNode(xmlDoc, execNode, "DEPARTMENT", department);
-            addToNode(xmlDoc, execNode, "AKCJA", "WYSYLKA");
-            addToNode(xmlDoc, execNode, "TYPDANYCH", "PLU");
-            addToNode(xmlDoc, execNode, "PLIK_ZRODLOWY", nazwaPlikuZrodlowego);
-            addToNode(xmlDoc, execNode, "OPISY", getValue("WAGA_OPISY", nrVirtualWeigh, ""));
-
-            XmlNode daneNode = xml2.DocumentElement.SelectSingleNode("DANE");
-
-            string[] maps = getValue("MAPOWANIE", "PLU", "PLU").Replace("PLU", "").Split(new string[] { "-" }, StringSplitOptions.None);
-            int plusFrom = -1;
-            int plusTo = -1;
-            if (maps.Length == 2)
-            {
-                int.TryParse(maps[0], out plusFrom);
-                plusFrom--;
-                int.TryParse(maps[1], out plusTo);
-            }
-
-            String pattern = @"(.*)[ ]+[A-Za-z]";// stosowane żeby obciąć niepotrzebne dane z końca
-
-            Regex reg = new Regex(pattern);
-
-            if (daneNode != null)
-            {
-                foreach (XmlNode dat in daneNode.ChildNodes)
+                ConvertAnsiToUTF8(inFileName, fileTmp);
+                xml2.Load(fileTmp);
+                XmlNode sendto = xml2.DocumentElement.SelectSingleNode("SEND_TO/WAGA");
+                if (sendto != null)
                 {
-                    String part1 = dat[getValue("MAPOWANIE", "NAZWA01", "NAZWA")].InnerText.Replace("\"", ""); ;
-                    String part2 = dat[getValue("MAPOWANIE", "NAZWA02", "KRNAZWA")].InnerText.Replace("\"", "");
-                    Match match = reg.Match(part2);
-                    if (match.Success)
+                    nrVirtualWeigh = sendto["NUMER"].InnerText;
+                    department = sendto["SEKCJA"].InnerText;
+                }
+
+                addToNode(xmlDoc, execNode, "RODZAJWAGI", getValue("WAGA_RODZAJ_WAGI", nrVirtualWeigh, ""));                   
+                addToNode(xmlDoc, execNode, "Typ", getValue("KOMUNIKACJA", "TYP", "TCPIP"));
+                addToNode(xmlDoc, execNode, "Adres", getValue("WAGA_NUMER_IP", nrVirtualWeigh, ""));
+                addToNode(xmlDoc, execNode, "Port", getValue("WAGA_NUMER_PORT", nrVirtualWeigh, "20304"));
+                addToNode(xmlDoc, execNode, "BaudRate", "19200");
+
+                addToNode(xmlDoc, execNode, "DEPARTMENT", department);
+                addToNode(xmlDoc, execNode, "AKCJA", "WYSYLKA");
+                addToNode(xmlDoc, execNode, "TYPDANYCH", "PLU");
+                addToNode(xmlDoc, execNode, "PLIK_ZRODLOWY", nazwaPlikuZrodlowego);
+                addToNode(xmlDoc, execNode, "OPISY", getValue("WAGA_OPISY", nrVirtualWeigh, ""));
+
+                XmlNode daneNode = xml2.DocumentElement.SelectSingleNode("DANE");
+
+                string[] maps = getValue("MAPOWANIE", "PLU", "PLU").Replace("PLU", "").Split(new string[] { "-" }, StringSplitOptions.None);
+                int plusFrom = -1;
+                int plusTo = -1;
+                if (maps.Length == 2)
+                {
+                    int.TryParse(maps[0], out plusFrom);
+                    plusFrom--;
+                    int.TryParse(maps[1], out plusTo);
+                }
+
+                String pattern = @"(.*)[ ]+[A-Za-z]";// stosowane żeby obciąć niepotrzebne dane z końca
+
+                Regex reg = new Regex(pattern);
+
+                if (daneNode != null)
+                {
+                    foreach (XmlNode dat in daneNode.ChildNodes)
                     {
-                        part2 = match.Groups[1].Value.TrimEnd();
-                    }
-                    String eAN_Code = dat[getValue("MAPOWANIE", "ITEMCODE", "EAN")].InnerText;
-                    String price1 = dat[getValue("MAPOWANIE", "UNITPRICE", "CENADET")].InnerText.Replace(".", "");
-                    String price2 = dat[getValue("MAPOWANIE", "SELLDATE", "SPOZYC_DO")].InnerText;
-                    String Skladniki = "";
-                    if (dat[getValue("MAPOWANIE", "SKLAD", "SKLADNIKI")] != null)
-                    {
-                        Skladniki = dat[getValue("MAPOWANIE", "SKLAD", "SKLADNIKI")].InnerText.Replace("\"", "");
-                    }
-                    String plu_co = dat[getValue("MAPOWANIE", "PLUTYPE", "TYP_KODU_WAGOWEGO")].InnerText;
-
-                    String label = dat[getValue("MAPOWANIE", "LABEL1", "TYP_KODU_WAGOWEGO")].InnerText;
-                    String barcode = dat[getValue("MAPOWANIE", "BARCODE1", "TYP_KODU_WAGOWEGO")].InnerText;
-
-                    XmlElement rec = xmlDoc.CreateElement("RECORD");
-                    rec.SetAttribute("ITEMCODE", eAN_Code);
-
-                    String plu = dat["PLU"].InnerText;
-                    if (plusFrom != -1 && plusTo != -1)
-                    {
-                        plu = plu.Substring(plusFrom, plusTo - plusFrom);
-                    }
-
-                    rec.SetAttribute("PLU", plu);
-                    rec.SetAttribute("NAZWA01", part1);
-                    rec.SetAttribute("NAZWA02", part2);
-                    rec.SetAttribute("UNITPRICE", price1);
-                    rec.SetAttribute("SELLDATE", price2);
-                    rec.SetAttribute("PLUTYPE", plu_co);
-                    rec.SetAttribute("BARCODE1", barcode);
-
-
-                    // jeżeli towar ze stałą wagą
-                    if (plu_co == "3")
-                    {
-                        String QUANTITY3 = getValue("PARAMETRY_PRACY", "QUANTITY3", null);
-                        if (QUANTITY3 != null)
+                        String part1 = dat[getValue("MAPOWANIE", "NAZWA01", "NAZWA")].InnerText.Replace("\"", ""); ;
+                        String part2 = dat[getValue("MAPOWANIE", "NAZWA02", "KRNAZWA")].InnerText.Replace("\"", "");
+                        Match match = reg.Match(part2);
+                        if (match.Success)
                         {
-                            rec.SetAttribute("QUANTITY3", QUANTITY3);
+                            part2 = match.Groups[1].Value.TrimEnd();
                         }
+                        String eAN_Code = dat[getValue("MAPOWANIE", "ITEMCODE", "EAN")].InnerText;
+                        String price1 = dat[getValue("MAPOWANIE", "UNITPRICE", "CENADET")].InnerText.Replace(".", "");
+                        String price2 = dat[getValue("MAPOWANIE", "SELLDATE", "SPOZYC_DO")].InnerText;
+                        String Skladniki = "";
+                        if (dat[getValue("MAPOWANIE", "SKLAD", "SKLADNIKI")] != null)
+                        {
+                            Skladniki = dat[getValue("MAPOWANIE", "SKLAD", "SKLADNIKI")].InnerText.Replace("\"", "");
+                        }
+                        String plu_co = dat[getValue("MAPOWANIE", "PLUTYPE", "TYP_KODU_WAGOWEGO")].InnerText;
+
+                        String label = dat[getValue("MAPOWANIE", "LABEL1", "TYP_KODU_WAGOWEGO")].InnerText;
+                        String barcode = dat[getValue("MAPOWANIE", "BARCODE1", "TYP_KODU_WAGOWEGO")].InnerText;
+
+                        XmlElement rec = xmlDoc.CreateElement("RECORD");
+                        rec.SetAttribute("ITEMCODE", eAN_Code);
+
+                        String plu = dat["PLU"].InnerText;
+                        if (plusFrom != -1 && plusTo != -1)
+                        {
+                            plu = plu.Substring(plusFrom, plusTo - plusFrom);
+                        }
+
+                        rec.SetAttribute("PLU", plu);
+                        rec.SetAttribute("NAZWA01", part1);
+                        rec.SetAttribute("NAZWA02", part2);
+                        rec.SetAttribute("UNITPRICE", price1);
+                        rec.SetAttribute("SELLDATE", price2);
+                        rec.SetAttribute("PLUTYPE", plu_co);
+                        rec.SetAttribute("BARCODE1", barcode);
+
+
+                        // jeżeli towar ze stałą wagą
+                        if (plu_co == "3")
+                        {
+                            String QUANTITY3 = getValue("PARAMETRY_PRACY", "QUANTITY3", null);
+                            if (QUANTITY3 != null)
+                            {
+                                rec.SetAttribute("QUANTITY3", QUANTITY3);
+                            }
+                        }
+
+                        int label_int = 0;
+                        int.TryParse(label, out label_int);
+                        rec.SetAttribute("LABEL", "" + (label_int + 50));
+
+                        rec.SetAttribute("DirectIngredientText", Skladniki);
+
+                        dataNode.AppendChild(rec);
+                        rows++;
                     }
-
-                    int label_int = 0;
-                    int.TryParse(label, out label_int);
-                    rec.SetAttribute("LABEL", "" + (label_int + 50));
-
-                    rec.SetAttribute("DirectIngredientText", Skladniki);
-
-                    dataNode.AppendChild(rec);
-                    rows++;
                 }
             }
-            File.Delete(fileTmp);
+            finally
+            {
+                File.Delete(fileTmp);
+            }
 
             caslePolska.AppendChild(execNode);
             caslePolska.AppendChild(dataNode);

@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using System.ServiceProcess;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace BIZCAS2
@@ -17,14 +18,20 @@ namespace BIZCAS2
             this.ServiceName = "bizcas2";
         }
 
+        private Task t;
+        private Thread thr;
+
         protected override void OnStart(string[] args)
         {
-            Task t = new Task();
-            t.start();
+            t = new Task();
+            thr = new Thread(t.start);
+            thr.Start();
         }
 
         protected override void OnStop()
         {
+            t.stop();
+            thr.Join();
         }
     }
 }

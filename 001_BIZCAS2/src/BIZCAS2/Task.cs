@@ -76,7 +76,7 @@ namespace BIZCAS2
                                 tmp = getDestinataionFileName(dest);
                                 File.Move(file, tmp);
                             }
-                            catch (DirectoryNotFoundException ex2) { WriteLog(ex2.Message + " [" + tmp + "]"); }
+                            catch (IOException ex2) { WriteLog(ex2.Message + " [" + tmp + "]"); }
                         }
                     }
                 }
@@ -94,7 +94,7 @@ namespace BIZCAS2
             // jaka nazwa pliku we wskazanym katalogu powrocie
             if (iterator != 0)
             {
-                String separator = dest.Contains("(") ? "(" : ".";
+                String separator = Path.GetFileName(dest).Contains("(") ? "(" : ".";
                 dest = dest.Substring(0, dest.LastIndexOf(separator)) + "(" + iterator + ")" + dest.Substring(dest.LastIndexOf("."));
             }
             
@@ -187,6 +187,7 @@ namespace BIZCAS2
             cas.Start();
             cas.WaitForExit();
             int status = cas.ExitCode;
+            cas.Dispose();
 
             return status;
         }
