@@ -39,9 +39,9 @@ namespace Tests
                 + "<AKCJA>" + akcja + "</AKCJA><TYPDANYCH>PLU</TYPDANYCH>" + dodatki + "</Komunikacja><Dane>" + rekordy + "</Dane></CAS_POLSKA>";
         }
 
-        static String Rekord(int plu, String nazwa, int cena, String sklad = "")
+        static String Rekord(int plu, String nazwa, int cena, String sklad = "", String kod = null)
         {
-            return "<RECORD PCPLU=\"" + plu + "\" PLU=\"" + plu + "\" NAZWA01=\"" + nazwa + "\" UNITPRICE=\"" + cena + "\" ITEMCODE=\"" + plu
+            return "<RECORD PCPLU=\"" + plu + "\" PLU=\"" + plu + "\" NAZWA01=\"" + nazwa + "\" UNITPRICE=\"" + cena + "\" ITEMCODE=\"" + (kod ?? "" + plu)
                 + "\" SELLDATE=\"3\" PLUTYPE=\"1\" DirectIngredientText=\"" + sklad + "\" />";
         }
 
@@ -70,13 +70,14 @@ namespace Tests
         public void Odbior_zapisuje_PLU_z_wagi_do_OutputFile()
         {
             NowyKatalog();
-            Uruchom(Plik("WYSYLKA", "127.0.0.1", Rekord(5, "Ser żółty", 3450) + Rekord(6, "Masło", 799)));
+            Uruchom(Plik("WYSYLKA", "127.0.0.1", Rekord(5, "Ser żółty", 3450, "", "2900000000050") + Rekord(6, "Masło", 799)));
             Uruchom(Plik("ODBIOR", "127.0.0.1", "", "<OutputFile>odebrane.xml</OutputFile>"));
 
             XElement[] rekordy = XDocument.Load("odebrane.xml").Root.Element("Dane").Elements("RECORD").ToArray();
             Assert.Equal(new[] { "Ser żółty", "Masło" }, rekordy.Select(r => (String)r.Attribute("Name1")));
             Assert.Equal(new[] { "0000003450", "0000000799" }, rekordy.Select(r => (String)r.Attribute("UnitPrice")));
             Assert.Equal(new[] { "000005", "000006" }, rekordy.Select(r => (String)r.Attribute("PLU")));
+            Assert.Equal(new[] { "2900000000050", "0000000000006" }, rekordy.Select(r => (String)r.Attribute("ItemCode")));
         }
 
         [Fact]
@@ -125,6 +126,11 @@ namespace Tests
                 Assert.Equal(new[] { "000000", "000002", "000001" }, Waga("127.0.0.2").Select(p => p.IngredientNo));
                 XElement[] numery = XDocument.Load(plikOpisow).Root.Element("lista").Elements("Opis").ToArray();
                 Assert.Equal(new[] { "3:1", "2:2" }, numery.Select(o => o.Element("plu").Value + ":" + o.Element("numer").Value));
+
+                // PLU 2 zwalnia numer 2, który dostaje PLU 4; ponowny PLU 2 nie ma już wolnego numeru: skład bez numeru
+                Uruchom(Plik("WYSYLKA", "127.0.0.2", Rekord(2, "Bułka", 59) + Rekord(4, "Ser", 1000, "mleko") + Rekord(2, "Bułka", 59, "mąka"), opisy));
+                Assert.Equal(new[] { "000000", "000002" }, Waga("127.0.0.2").Where(p => p.PLUCallNumber == "000002" || p.PLUCallNumber == "000004").Select(p => p.IngredientNo));
+                Assert.Equal("mąka", Waga("127.0.0.2")[1].DirectIngredientText.Trim());
             }
             finally
             {

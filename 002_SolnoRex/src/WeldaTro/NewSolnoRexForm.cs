@@ -91,6 +91,7 @@ namespace SolnoRex
                         p.StartInfo.FileName = "regsvr32";
                         p.StartInfo.Arguments = "\"" + System.Windows.Forms.Application.StartupPath + "\\CasScale.ocx\"";
                         p.Start();
+                        p.WaitForExit();
                         InitaxCasScaleObject();
                     }
                     catch (Exception)
@@ -360,7 +361,7 @@ namespace SolnoRex
 
 
 
-                string sMessage = this.BuildPLUString(CAS, i++, r, numer);
+                string sMessage = this.BuildPLUString(CAS, i++, r, numer == -1 ? 0 : numer);
                 int iReturn = this.SendDataString(CAS, sMessage);
 
                 WriteCenter(iReturn == 1 ? "WYSŁANO" : "BŁĄD", true);
@@ -571,7 +572,7 @@ namespace SolnoRex
                             );
                             while (iResult == -1)
                             {
-                                Application.DoEvents();
+                                Wait(10);
                             }
                             Wait(10);
 

@@ -74,6 +74,7 @@ namespace SolnoRex
         public void remove(int numer)
         {
             if (numer > plu.Length) return;
+            mapper.Remove(plu[numer - 1]);
             plu[numer - 1] = "";
         }
 

@@ -11,7 +11,7 @@ namespace SolnoRex.Models
         private int iUnitWeight = PLU_V05_DEFAULTS.UnitWeight;
         private int iUnitPrice = PLU_V05_DEFAULTS.UnitPrice;
         private int iGroupNumber = PLU_V05_DEFAULTS.GroupNumber;
-        private int iItemCode = PLU_V05_DEFAULTS.ItemCode;
+        private long iItemCode = PLU_V05_DEFAULTS.ItemCode;
         private int iTareNumber = PLU_V05_DEFAULTS.TareNumber;
         private int iTareWeight = PLU_V05_DEFAULTS.TareWeight;
         private int iQuantity = PLU_V05_DEFAULTS.Quantity;
@@ -312,6 +312,11 @@ namespace SolnoRex.Models
             return base.Equals(obj);
         }
 
+        public override int GetHashCode()
+        {
+            return this.ToString().GetHashCode();
+        }
+
         public override string ToString()
         {
             string sValue = Department + PLUCallNumber + PLUType + UnitWeight + UnitPrice + GroupNumber + ItemCode + TareNumber + TareWeight + Quantity + QuantityPLUSymbolNo + SaleByDate + SaleByTime + PackedDate + PackedTime + ProductionDate + IngredientNo + FixedPriceFlag + TraceabilityNo + OriginNo + NutritionFactorNo + LabelNumer + AdditionalLabelNo + BarcodeNo1 + BarcodeNo2 + LabelMessageNo + SpecialPrice + FixedWeight + LogoImageNo + PrintPackedDateFlag + PrintPackedTimeFlag + PrintSellByDateFlag + PrintSellByTimeFlag + Reserved + Name1Size + Name2Size + Name3Size + Name4Size + Name5Size + Name6Size + Name7Size + Name8Size + Name1 + Name2 + Name3 + Name4 + Name5 + Name6 + Name7 + Name8 + TraceabilityUseFlag + DirectIngredientText + ExBarcode + Prefix + TaxNo + PercentTare + TarePercentLimit + CookByDate + Bonus + ReferenceDept + ReferencePLU + CoupledDept + CoupledPLU + LinkPLUCount + LinkDept1 + LinkPLU1 + LinkDept2 + LinkPLU2;
@@ -425,8 +430,8 @@ namespace SolnoRex.Models
             }
             set
             {
-                int i;
-                if (int.TryParse(value, out i))
+                long i;
+                if (long.TryParse(value, out i))
                 {
                     iItemCode = i;
                 }
