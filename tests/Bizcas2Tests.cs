@@ -14,12 +14,14 @@ namespace Tests
     {
         static readonly String bin = AppDomain.CurrentDomain.BaseDirectory;
 
-        static String Katalog(String kasowanie, String dodatki = "")
+        /// <summary>katalogCas: dowiązanie do bin\ o tej nazwie jako KATALOG_CAS (null: bin\)</summary>
+        static String Katalog(String kasowanie, String dodatki = "", String katalogCas = null)
         {
             String katalog = SolnoRexTests.NowyKatalog();
             Directory.CreateDirectory("bizerba");
             Directory.CreateDirectory("nie_wyslane");
-            File.WriteAllText("bizcas.ini", "[PARAMETRY_PRACY]\nKATALOG_BIZERBA=bizerba\nKATALOG_CAS=" + bin + "\nKATALOG_NIE_WYSLANE=nie_wyslane\n"
+            if (katalogCas != null) Process.Start("ln", "-s \"" + bin + "\" \"" + katalogCas + "\"").WaitForExit();
+            File.WriteAllText("bizcas.ini", "[PARAMETRY_PRACY]\nKATALOG_BIZERBA=bizerba\nKATALOG_CAS=" + (katalogCas == null ? bin : Path.Combine(katalog, katalogCas)) + "\nKATALOG_NIE_WYSLANE=nie_wyslane\n"
                 + "INTERWAL=1\nKASOWANIE=" + kasowanie + "\n" + dodatki + "[WAGA_NUMER_IP]\n1=127.0.0.1\n[WAGA_RODZAJ_WAGI]\n1=5010\n");
             return katalog;
         }
@@ -64,11 +66,12 @@ namespace Tests
         }
 
         [Theory]
-        [InlineData("0")]
-        [InlineData("1")]
-        public void Program_w_zasobniku_wysyla_pliki_Bizerba_do_wagi(String kasowanie)
+        [InlineData("0", null)]
+        [InlineData("1", null)]
+        [InlineData("0", "cas ze spacją")]
+        public void Program_w_zasobniku_wysyla_pliki_Bizerba_do_wagi(String kasowanie, String katalogCas)
         {
-            Katalog(kasowanie);
+            Katalog(kasowanie, "", katalogCas);
             PlikBizerba("a.wa", Towar("101", "Szynka", "wieprzowina, sól"));
             PlikBizerba("b.wa", Towar("102", "Kiełbasa & boczek") + Towar("103", "Pasztet"));
 

@@ -18,7 +18,7 @@ namespace Tests
             katalog = SolnoRexTests.NowyKatalog();
             String plik = Path.Combine(katalog, "pcas.cfg");
             File.WriteAllLines(plik, new[] { "FILE_KASA_EXP;" + Path.Combine(katalog, "kasa.txt"), "FILE_WYNIK_EXP;" + Path.Combine(katalog, "wynik.txt"),
-                "IP_ADDRESS;127.0.0.9", "IP_PORT;20304", "CAS_SCALE_TYPE;5010", "ADD_CFG;PASEKPOSTEPU=\"1\" DEPARTMENT=\"1\"" }.Concat(linie));
+                "IP_ADDRESS;127.0.0.9", "IP_PORT;20304", "CAS_SCALE_TYPE;5010", "ADD_CFG; PASEKPOSTEPU=\"1\"  DEPARTMENT=\"1\"" }.Concat(linie));
             return plik;
         }
 
@@ -41,10 +41,13 @@ namespace Tests
             return rekordy;
         }
 
-        [Fact]
-        public void Eksport_kasy_trafia_na_wage_a_wynik_do_FILE_WYNIK_EXP()
+        [Theory]
+        [InlineData(null)]
+        [InlineData("katalog ze spacją")]
+        public void Eksport_kasy_trafia_na_wage_a_wynik_do_FILE_WYNIK_EXP(String podkatalog)
         {
             String konfiguracja = Konfiguracja("WEIGHED_ITEMS;SHORT", "BCD_FORMAT;SSSSSS", "PLU_BAR;1");
+            String xml = podkatalog == null ? "PCasPLU2.xml" : Directory.CreateDirectory(Path.Combine(katalog, podkatalog)).FullName + "/PCasPLU2.xml";
             File.WriteAllLines(Path.Combine(katalog, "kasa.txt"), new[] { "NAG;1", Linia("11", "123", "2", "Żółty ser"), Linia("12", "124", "1", "Bułka") },
                 Encoding.GetEncoding("WINDOWS-1250"));
             String bin = AppDomain.CurrentDomain.BaseDirectory;
@@ -55,8 +58,8 @@ namespace Tests
                 PCas p = new PCas();
                 p.loadConfig(konfiguracja);
                 int iloscPozycji = 0;
-                String plik2 = p.createXML(konfiguracja, "PCasPLU2.xml", out iloscPozycji);
-                p.runSolnorex("PCasPLU2.xml");
+                String plik2 = p.createXML(konfiguracja, xml, out iloscPozycji);
+                p.runSolnorex(xml);
                 p.createResultFile(plik2, iloscPozycji);
 
                 Assert.Equal(new[] { "PLU;11;0;123;DOD", "PLU;12;0;124;DOD" }, File.ReadAllLines(Path.Combine(katalog, "wynik.txt")));
@@ -71,12 +74,13 @@ namespace Tests
         [Theory]
         [InlineData("0", "3456", "00042", null)]
         [InlineData("1", "3456", "3456", null)]
+        [InlineData(null, "3456", "3456", null)]
         [InlineData("2", "01345", "01345", null)]
         [InlineData("A", "013456", "013456", null)]
         [InlineData("B", "3456", "3456", "01")]
         public void LONG_wedlug_PLU_BAR(String pluBar, String itemcode, String plu, String department)
         {
-            String konfiguracja = Konfiguracja("WEIGHED_ITEMS;LONG", "BCD_FORMAT;28GGSSSSWWWWC", "PLU_BAR;" + pluBar);
+            String konfiguracja = Konfiguracja("WEIGHED_ITEMS;LONG", "BCD_FORMAT;28GGSSSSWWWWC", pluBar == null ? "" : "PLU_BAR;" + pluBar);
 
             XElement[] r = Konwertuj(new PCas(), konfiguracja, Linia("42", "28013456?????", "2"), Linia("43", "27013456?????", "2"), Linia("44", "2801345678901", "2"));
 

@@ -181,7 +181,7 @@ namespace BIZCAS2
         {
             Process cas = new Process();
             cas.StartInfo.FileName = katalogSolnorex + "SolnoRex.exe";
-            cas.StartInfo.Arguments = katalogSolnorex + filenameXml;
+            cas.StartInfo.Arguments = "\"" + katalogSolnorex + filenameXml + "\"";
             cas.StartInfo.UseShellExecute = false;
             cas.StartInfo.CreateNoWindow = false;
             cas.Start();

@@ -25,13 +25,14 @@ namespace NewPCas
             Process process = new Process();
 
             process.StartInfo.FileName = "SolnoRex.exe";
-            process.StartInfo.Arguments = Path.Combine(Application.StartupPath, filenameXml);
+            process.StartInfo.Arguments = "\"" + Path.Combine(Application.StartupPath, filenameXml) + "\"";
             process.StartInfo.UseShellExecute = false;
             process.StartInfo.CreateNoWindow = false;  
             process.Start();
             process.WaitForExit();
      
             int exitCode = process.ExitCode;
+            process.Dispose();
         }
 
 
@@ -85,6 +86,7 @@ namespace NewPCas
                         foreach(String line in l2)
                         {
                             Match m = Regex.Match(line, "(.*)=\"([0-9A-Za-z]+)\"");
+                            if (!m.Success) continue;
                             String key2 = m.Groups[1].Value;
                             String val2 = m.Groups[2].Value;
                             conf.Add(key2, val2);
@@ -97,7 +99,7 @@ namespace NewPCas
             }
 
             conf.TryGetValue("WEIGHED_ITEMS", out codeType);
-            conf.TryGetValue("PLU_BAR", out pluBar);
+            if (conf.ContainsKey("PLU_BAR")) pluBar = conf["PLU_BAR"];
             
             conf.TryGetValue("PLUTYPE", out confPluType);
             
@@ -207,7 +209,7 @@ namespace NewPCas
                             {
                                 PLUBar = codeBar = sPLU.Substring(startS, SLenght);                                
                             }
-                            else if (pluBar == "2" && sPLU.Length >= 5)
+                            else if (pluBar == "2" && sPLU.Length >= 7)
                             {
                                 PLUBar = codeBar = sPLU.Substring(2, 5);
                             }
