@@ -35,7 +35,7 @@ namespace BIZCAS2
 
             int rows = 0;
             XmlDocument xmlDoc = new XmlDocument();
-            XmlNode caslePolska = xmlDoc.CreateElement("CAS_POLSKA");
+            XmlNode casPolska = xmlDoc.CreateElement("CAS_POLSKA");
             XmlNode execNode = xmlDoc.CreateElement("Komunikacja");
             XmlNode dataNode = xmlDoc.CreateElement("Dane");
          
@@ -106,7 +106,7 @@ namespace BIZCAS2
                         }
                         String eAN_Code = dat[getValue("MAPOWANIE", "ITEMCODE", "EAN")].InnerText;
                         String price1 = dat[getValue("MAPOWANIE", "UNITPRICE", "CENADET")].InnerText.Replace(".", "");
-                        String price2 = dat[getValue("MAPOWANIE", "SELLDATE", "SPOZYC_DO")].InnerText;
+                        String sellDate = dat[getValue("MAPOWANIE", "SELLDATE", "SPOZYC_DO")].InnerText;
                         String Skladniki = "";
                         if (dat[getValue("MAPOWANIE", "SKLAD", "SKLADNIKI")] != null)
                         {
@@ -130,7 +130,7 @@ namespace BIZCAS2
                         rec.SetAttribute("NAZWA01", part1);
                         rec.SetAttribute("NAZWA02", part2);
                         rec.SetAttribute("UNITPRICE", price1);
-                        rec.SetAttribute("SELLDATE", price2);
+                        rec.SetAttribute("SELLDATE", sellDate);
                         rec.SetAttribute("PLUTYPE", plu_co);
                         rec.SetAttribute("BARCODE1", barcode);
 
@@ -161,9 +161,9 @@ namespace BIZCAS2
                 File.Delete(fileTmp);
             }
 
-            caslePolska.AppendChild(execNode);
-            caslePolska.AppendChild(dataNode);
-            xmlDoc.AppendChild(caslePolska);
+            casPolska.AppendChild(execNode);
+            casPolska.AppendChild(dataNode);
+            xmlDoc.AppendChild(casPolska);
             xmlDoc.Save(outFileName);
             return rows;
 

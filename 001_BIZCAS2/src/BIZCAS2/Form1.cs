@@ -70,7 +70,7 @@ namespace BIZCAS2
             this.Text = "BIZCAS";
             this.WindowState = System.Windows.Forms.FormWindowState.Minimized;
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form1_FormClosing);
-            this.Resize += new System.EventHandler(this.buttonMinimalize_Click);
+            this.Resize += new System.EventHandler(this.Form1_Resize);
             this.ResumeLayout(false);
             this.PerformLayout();
         }
@@ -84,7 +84,7 @@ namespace BIZCAS2
         }
 
 
-        private void buttonMinimalize_Click(object sender, EventArgs e)
+        private void Form1_Resize(object sender, EventArgs e)
         {
             if (FormWindowState.Minimized == this.WindowState)
             {

@@ -55,7 +55,7 @@ namespace BIZCAS2
                             String tmp = "";
                             try
                             {
-                                tmp = getDestinataionFileName(dest);
+                                tmp = getDestinationFileName(dest);
                                 File.Move(outputPath + logFileName, tmp);
                             }
                             catch (DirectoryNotFoundException ex) { WriteLog(ex.Message + " [" + tmp + "]"); }
@@ -73,7 +73,7 @@ namespace BIZCAS2
                             String tmp = "";
                             try
                             {
-                                tmp = getDestinataionFileName(dest);
+                                tmp = getDestinationFileName(dest);
                                 File.Move(file, tmp);
                             }
                             catch (IOException ex2) { WriteLog(ex2.Message + " [" + tmp + "]"); }
@@ -89,7 +89,7 @@ namespace BIZCAS2
 
         }
 
-        private string getDestinataionFileName(string dest, int iterator = 0)
+        private string getDestinationFileName(string dest, int iterator = 0)
         {
             // jaka nazwa pliku we wskazanym katalogu powrocie
             if (iterator != 0)
@@ -100,7 +100,7 @@ namespace BIZCAS2
             
             if (File.Exists(dest))
             {
-                return getDestinataionFileName(dest, iterator = iterator + 1);
+                return getDestinationFileName(dest, iterator = iterator + 1);
             }
             else
             {

@@ -121,7 +121,7 @@ namespace SolnoRex
         #endregion 
         #region metody obsługujące opercje w formatce
         /// <summary>Metoda wywoływana po załadowaniu formatki</summary>
-        private void Form1_Shown(object sender, EventArgs e)
+        private void NewSolnoRexForm_Shown(object sender, EventArgs e)
         {
             ProcessFiles();
             DialogResult = System.Windows.Forms.DialogResult.OK;
@@ -242,30 +242,30 @@ namespace SolnoRex
 
             string opis = CAS.komunikacja.Opisy;
             var opisArray = opis?.Split(';');
-            bool opisbool = false;
-            var opispairha = 0;
-            var opispositivescan = -1;
-            var opisreplaceEnter = false;
-            var opisreplaceWezykc = false;
+            bool opisyPosrednie = false;
+            var maxIloscOpisow = 0;
+            var maxDlugoscOpisu = -1;
+            var logujPrzekroczenieIlosci = false;
+            var logujPrzekroczenieDlugosci = false;
             if (opisArray != null)
             {
                 if (opisArray != null && opisArray.Length == 5)
                 {
-                    opisbool = opisArray[0] == "P";
-                    opispairha = int.Parse(opisArray[1]);
+                    opisyPosrednie = opisArray[0] == "P";
+                    maxIloscOpisow = int.Parse(opisArray[1]);
 
-                    opispositivescan = int.Parse(opisArray[2]);
-                    opisreplaceEnter = (opisArray[3] == "T");
-                    opisreplaceWezykc = (opisArray[4] == "T");
+                    maxDlugoscOpisu = int.Parse(opisArray[2]);
+                    logujPrzekroczenieIlosci = (opisArray[3] == "T");
+                    logujPrzekroczenieDlugosci = (opisArray[4] == "T");
                 }
 
             }
 
-            OpisyPosrednieManager opisyPosredniManger = null;
-            if(opisbool)
+            OpisyPosrednieManager opisyPosrednieManager = null;
+            if(opisyPosrednie)
             {
-                opisyPosredniManger = new OpisyPosrednieManager(CAS.komunikacja.Adres,CAS.komunikacja.RODZAJWAGI,opispairha,opispositivescan);
-                opisyPosredniManger.load();
+                opisyPosrednieManager = new OpisyPosrednieManager(CAS.komunikacja.Adres,CAS.komunikacja.RODZAJWAGI,maxIloscOpisow,maxDlugoscOpisu);
+                opisyPosrednieManager.load();
             }
 
             foreach (Record r in CAS.@record)
@@ -290,19 +290,19 @@ namespace SolnoRex
 
                
                 int numer = 0;
-                if(opisbool)
+                if(opisyPosrednie)
                 {
                     if (r.DirectIngredientText.Length > 0)
                     {
-                        numer = opisyPosredniManger.isExists("" + r.PLU);
+                        numer = opisyPosrednieManager.isExists("" + r.PLU);
                         if(!(numer > 0))
                         {
-                            numer = opisyPosredniManger.getNumer("" + r.PLU);
+                            numer = opisyPosrednieManager.getNumer("" + r.PLU);
                             if (numer != -1)
-                                opisyPosredniManger.add("" + r.PLU, numer);
+                                opisyPosrednieManager.add("" + r.PLU, numer);
                             else
                             {
-                                if (opisreplaceEnter)
+                                if (logujPrzekroczenieIlosci)
                                 {   
                                     Util.WriteLogOpisPosredni(CAS.komunikacja.PlikZrodlowy+".log","PRZEKROCZONA MAX ILOSC REKORDOW PLU:" + r.PLU);
                                 }
@@ -314,10 +314,10 @@ namespace SolnoRex
                         if (numer != -1)
                         {
                             string opisString = r.DirectIngredientText;
-                            if (opispositivescan != -1 && opisString.Length > opispositivescan)
+                            if (maxDlugoscOpisu != -1 && opisString.Length > maxDlugoscOpisu)
                             {
-                                opisString = opisString.Substring(0, opispositivescan);
-                                if(opisreplaceWezykc)
+                                opisString = opisString.Substring(0, maxDlugoscOpisu);
+                                if(logujPrzekroczenieDlugosci)
                                 {
                                     Util.WriteLogOpisPosredni(CAS.komunikacja.PlikZrodlowy + ".log","PRZEKROCZONA MAX DLUGOSC OPISU PLU: "+r.PLU+", OPIS: "+r.DirectIngredientText);
                                 }
@@ -331,12 +331,12 @@ namespace SolnoRex
                     }
                     else
                     {
-                        if (r.DirectIngredientText.Length == 0 && opisyPosredniManger.isExists("" + r.PLU) > 0)
+                        if (r.DirectIngredientText.Length == 0 && opisyPosrednieManager.isExists("" + r.PLU) > 0)
                         {
 
-                            var numerDoUsuniecia = opisyPosredniManger.isExists("" + r.PLU);
+                            var numerDoUsuniecia = opisyPosrednieManager.isExists("" + r.PLU);
                             sendIngredient(numerDoUsuniecia, "-");
-                            opisyPosredniManger.remove(numerDoUsuniecia);
+                            opisyPosrednieManager.remove(numerDoUsuniecia);
                         }
                     }
 
@@ -346,10 +346,10 @@ namespace SolnoRex
                 {
                     
                     string opisString = r.DirectIngredientText;
-                    if (opispositivescan != -1 && opisString.Length > opispositivescan)
+                    if (maxDlugoscOpisu != -1 && opisString.Length > maxDlugoscOpisu)
                     {
-                        opisString = opisString.Substring(0, opispositivescan);
-                        if (opisreplaceWezykc)
+                        opisString = opisString.Substring(0, maxDlugoscOpisu);
+                        if (logujPrzekroczenieDlugosci)
                         {
                             Util.WriteLogOpisPosredni(CAS.komunikacja.PlikZrodlowy + ".log", "PRZEKROCZONA MAX DLUGOSC OPISU PLU: " + r.PLU + ", OPIS: " + r.DirectIngredientText);
                         }
@@ -379,9 +379,9 @@ namespace SolnoRex
                     Errors.Add(r, sMessage);
                 }
             }
-            if(opisyPosredniManger != null)
+            if(opisyPosrednieManager != null)
             {
-                opisyPosredniManger.save();
+                opisyPosrednieManager.save();
             }
             TimeSpan sendTimeSpan = DateTime.Now - sendStart;
             Util.WriteLog("End of PLU sending : " + sendTimeSpan.Hours.ToString("00") + ":" + sendTimeSpan.Minutes.ToString("00") + ":" + sendTimeSpan.Seconds.ToString("00"));
@@ -559,8 +559,8 @@ namespace SolnoRex
                     for (int iId = iStart; iId <= iStop; iId++)
                     {
                         String plu = iId.ToString().PadLeft(13, '0');
-                        PLU_V05 factField = FindPLU(CAS, plu);
-                        if (factField != null)
+                        PLU_V05 znalezionyPLU = FindPLU(CAS, plu);
+                        if (znalezionyPLU != null)
                         {
                             iResult = -1;
                             int iReturn = axCasScale1.SendDataString(CAS.komunikacja.Adres,
@@ -581,8 +581,8 @@ namespace SolnoRex
 
                                 WriteCenter("Usunięto PLU = '" + iId + "'!", true);
                                 Util.WriteLog("==>Usuwam pozycje : " + iId.ToString() + "--> skasowano <--");
-                                factField = FindPLU(CAS, plu);
-                                if (factField == null)
+                                znalezionyPLU = FindPLU(CAS, plu);
+                                if (znalezionyPLU == null)
                                 {
                                     WriteCenter("Poprawnie zweryfikowano usunięto PLU = '" + iId + "'!", true);
                                 }
@@ -1026,7 +1026,7 @@ namespace SolnoRex
             this.Name = "NewSolnoRexForm";
             this.ShowInTaskbar = false;
             this.Text = "SolnoRex v2.0";
-            this.Shown += new System.EventHandler(this.Form1_Shown);
+            this.Shown += new System.EventHandler(this.NewSolnoRexForm_Shown);
             this.ResumeLayout(false);
             this.PerformLayout();
 

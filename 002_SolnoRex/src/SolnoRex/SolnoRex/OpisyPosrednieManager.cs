@@ -39,28 +39,28 @@ namespace SolnoRex
         ///根据编号获得要设置的胡列号码
         public int getNumer(string pluNumber)
         {
-            int maper = -1;
-            if (mapper.TryGetValue(pluNumber, out maper)) return maper;  //已经存在，返回。
+            int numer = -1;
+            if (mapper.TryGetValue(pluNumber, out numer)) return numer;  //已经存在，返回。
             else
             {   //如果不存在，需要遍历返回
-                maper = -1;
+                numer = -1;
                 for (int i = 0; i < plu.Length; i++)
                 {
                     if (plu[i] == null || plu[i] == "")
                     {
-                        maper = i + 1;
+                        numer = i + 1;
                         break;
                     }
                 }
-                return maper;
+                return numer;
             }
         }   ///不存在返回-1
 
         public int isExists(string pluNumber)
         {
-            int maper = 0;
-            mapper.TryGetValue(pluNumber, out maper);
-            return maper;
+            int numer = 0;
+            mapper.TryGetValue(pluNumber, out numer);
+            return numer;
         }   ///不存在返回0
 
         public bool add(string pluNumber, int numer)
