@@ -9,6 +9,7 @@ using AxCASSCALELib;
 using System.Xml;
 using SolnoRex.Models;
 using System.Diagnostics;
+using Define;
 namespace SolnoRex
 {
     /// <summary>Klasa główna do komunikacji</summary>
@@ -476,11 +477,11 @@ namespace SolnoRex
                 int iReturn = axCasScale1.SendDataString(CAS.komunikacja.Adres,
                     (short)-1, CAS.komunikacja.Rodzaj_Wagi,
                     CAS.komunikacja.Rodzaj_Wagi.ToString(),
-                    2,
-                    97, string.Format("{0:000000}", numberToPlu));
+                    CCommon.DF_ACTION_UPLOAD,
+                    CCommon.DF_DATA_PLU_V05, string.Format("{0:000000}", numberToPlu));
                 Wait(10);
 
-                if (iResult == 1001)
+                if (iResult == CCommon.DF_RECV_SUCCESS)
                 {
                     WriteCenter("...odebrano!", false);
                     if (pluReadedPLU != null)
@@ -539,7 +540,7 @@ namespace SolnoRex
                     }
                 }
 
-                if (iResult == 99)
+                if (iResult == CCommon.DF_ERROR_ENDOFDATA)
                 {
                     break;
                 }
@@ -566,8 +567,8 @@ namespace SolnoRex
                             int iReturn = axCasScale1.SendDataString(CAS.komunikacja.Adres,
                             (short)-1, CAS.komunikacja.Rodzaj_Wagi,
                             CAS.komunikacja.Rodzaj_Wagi.ToString(),
-                            4,
-                            97,
+                            CCommon.DF_ACTION_DELETE,
+                            CCommon.DF_DATA_PLU_V05,
                             string.Format("{0:000000}", iId) + string.Format("{0:0000}", PLU_V05_DEFAULTS.Department)
                             );
                             while (iResult == -1)
@@ -576,7 +577,7 @@ namespace SolnoRex
                             }
                             Wait(10);
 
-                            if (iResult == 1001)
+                            if (iResult == CCommon.DF_RECV_SUCCESS)
                             {
 
                                 WriteCenter("Usunięto PLU = '" + iId + "'!", true);
@@ -617,8 +618,8 @@ namespace SolnoRex
                 int iReturn = axCasScale1.SendDataString(CAS.komunikacja.Adres,
                     (short)-1, CAS.komunikacja.Rodzaj_Wagi,
                     CAS.komunikacja.Rodzaj_Wagi.ToString(),
-                    3,
-                    20, 
+                    CCommon.DF_ACTION_DOWNLOAD,
+                    CCommon.DF_DATA_INGREDIENT, 
                     sMessage);
              Wait(10);
 
@@ -644,12 +645,12 @@ namespace SolnoRex
                 int iReturn = this.axCasScale1.SendDataString(CAS.komunikacja.Adres,
                     (short)-1, CAS.komunikacja.Rodzaj_Wagi,
                     CAS.komunikacja.Rodzaj_Wagi.ToString(),
-                    2,
-                    97, string.Format("{0:000000}", iId));
+                    CCommon.DF_ACTION_UPLOAD,
+                    CCommon.DF_DATA_PLU_V05, string.Format("{0:000000}", iId));
                 Wait(10);
 
 
-                if (iResult == 1001)
+                if (iResult == CCommon.DF_RECV_SUCCESS)
                 {
                     if (pluReadedPLU != null)
                     {
@@ -660,7 +661,7 @@ namespace SolnoRex
                     }
 
                 }
-                if (iResult == 99)
+                if (iResult == CCommon.DF_ERROR_ENDOFDATA)
                 {
 
                     return null;
@@ -687,7 +688,7 @@ namespace SolnoRex
                 {
                     Application.DoEvents();
                 }
-                return (IsConnected == 1);
+                return (IsConnected == CCommon.DF_STATE_CONNECT);
             }
             else
             {
@@ -702,12 +703,12 @@ namespace SolnoRex
             int iReturn = axCasScale1.SendDataString(CAS.komunikacja.Adres,
                 (short)-1, CAS.komunikacja.Rodzaj_Wagi,
                 CAS.komunikacja.Rodzaj_Wagi.ToString(),
-                3,
-                97, sMessage);
+                CCommon.DF_ACTION_DOWNLOAD,
+                CCommon.DF_DATA_PLU_V05, sMessage);
             if (iReturn == 1)
             {
                 Wait(10);
-                iReturn = ((iResult == 1001) ? 1 : 0);
+                iReturn = ((iResult == CCommon.DF_RECV_SUCCESS) ? 1 : 0);
             }
             return iReturn;
         }
@@ -720,7 +721,7 @@ namespace SolnoRex
             this.iResult = e.iResult;
             switch (e.iTransType)
             {
-                case 2:
+                case CCommon.DF_ACTION_UPLOAD:
                     this.UploadProcess(e);
                     break;
             }
@@ -742,12 +743,12 @@ namespace SolnoRex
             string strNumID = "";
             switch (e.iDataType)
             {
-                case 9:
-                case 97:
+                case CCommon.DF_DATA_PLU_V02:
+                case CCommon.DF_DATA_PLU_V05:
                     {
                         switch (e.iResult)
                         {
-                            case 1001:
+                            case CCommon.DF_RECV_SUCCESS:
                                 this.pluReadedPLU = new Models.PLU_V05(e.sData);
                                 break;
                         }
@@ -853,7 +854,7 @@ namespace SolnoRex
             sb.Append("00");// NAMECOUNTER		2		Countable name 변경횟수		문자			N		0 ~ 9		TIBNSDAT
 
 
-            if (ingredientNumber == 0 && CAS.komunikacja.Rodzaj_Wagi == 5010)
+            if (ingredientNumber == 0 && CAS.komunikacja.Rodzaj_Wagi == CCommon.DF_SCALE_CL5000JR)
             {
                 //Directingredient		300		직접성분																	TIBSDDPF
                 sb.Append(Util.GetEcodingBlankString(r.DirectIngredientText, 300));
