@@ -97,7 +97,7 @@ namespace BIZCAS2
                 {
                     foreach (XmlNode dat in daneNode.ChildNodes)
                     {
-                        String part1 = dat[getValue("MAPOWANIE", "NAZWA01", "NAZWA")].InnerText.Replace("\"", ""); ;
+                        String part1 = dat[getValue("MAPOWANIE", "NAZWA01", "NAZWA")].InnerText.Replace("\"", "");
                         String part2 = dat[getValue("MAPOWANIE", "NAZWA02", "KRNAZWA")].InnerText.Replace("\"", "");
                         Match match = reg.Match(part2);
                         if (match.Success)

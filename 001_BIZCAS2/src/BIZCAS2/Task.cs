@@ -100,7 +100,7 @@ namespace BIZCAS2
             
             if (File.Exists(dest))
             {
-                return getDestinationFileName(dest, iterator = iterator + 1);
+                return getDestinationFileName(dest, iterator + 1);
             }
             else
             {

@@ -30,8 +30,6 @@ namespace NewPCas
             process.StartInfo.CreateNoWindow = false;  
             process.Start();
             process.WaitForExit();
-     
-            int exitCode = process.ExitCode;
             process.Dispose();
         }
 
@@ -73,8 +71,7 @@ namespace NewPCas
                     
             foreach (String lConf in File.ReadAllLines(confFilename))
             {
-                String l = lConf;                           
-                var p1 = l.Split(new char[] { ';' });
+                var p1 = lConf.Split(new char[] { ';' });
                 if (p1.Length == 2)
                 {
                     var key = p1[0];
@@ -226,7 +223,7 @@ namespace NewPCas
                         else if (codeType == "SHORT")
                         {
                             
-                                codeBar = sPLU.ToString().PadLeft(SLenght, '0');
+                                codeBar = sPLU.PadLeft(SLenght, '0');
                                 if (pluBar == "0")
                                 {
                                     PLUBar = ll[1];
@@ -258,7 +255,7 @@ namespace NewPCas
                         Record.SetAttribute("PLUTYPE", pluType);
                         Record.SetAttribute("BARCODE1", pluType);
                         int ivar;
-                        int.TryParse(convertToPluType(unit), out ivar);
+                        int.TryParse(pluType, out ivar);
                         Record.SetAttribute("LABEL", (ivar + 50) + "");
                         if (pluType == "3")
                         {
@@ -277,11 +274,10 @@ namespace NewPCas
                         DataNode.AppendChild(Record);
 
 
-                        String sIndex = sPLUIndex;
                         String sValue = "PLU;" + sPLUIndex + ";0;" + ll[3] + ";DOD";
 
                         iloscPozycji++;
-                        d.Add(sIndex, sValue);
+                        d.Add(sPLUIndex, sValue);
                     }
                 }
             }

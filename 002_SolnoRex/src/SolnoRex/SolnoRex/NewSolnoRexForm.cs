@@ -273,7 +273,7 @@ namespace SolnoRex
             {
                 
 
-                iProcent = (int)((double)i / (double)CAS.@record.Length * 100);
+                iProcent = (int)((double)i / CAS.@record.Length * 100);
 
                 WriteTop("Wysyłanie towarów : " + i);
 
@@ -474,8 +474,8 @@ namespace SolnoRex
                 iResult = -1;
                 this.pluReadedPLU = null;
                 WriteCenter("Pobieranie towaru id = " + numberToPlu, false);
-                int iReturn = axCasScale1.SendDataString(CAS.komunikacja.Adres,
-                    (short)-1, CAS.komunikacja.Rodzaj_Wagi,
+                axCasScale1.SendDataString(CAS.komunikacja.Adres,
+                    -1, CAS.komunikacja.Rodzaj_Wagi,
                     CAS.komunikacja.Rodzaj_Wagi.ToString(),
                     CCommon.DF_ACTION_UPLOAD,
                     CCommon.DF_DATA_PLU_V05, string.Format("{0:000000}", numberToPlu));
@@ -489,7 +489,7 @@ namespace SolnoRex
                         Util.WriteLog("Odczyt danych : " + pluReadedPLU.Name1 + "............Status [  0]===" + numberToPlu.ToString());
                         Util.WriteLog("Oddczytano pozycje :" + pluReadedPLU.Name1);
                         WriteCenter("...Pobrano: " + pluReadedPLU.Name1, true);
-                        //bonus - dodawanie danych do pliku XML 
+                        //dodawanie danych do pliku XML
                         XmlElement outputXMLRECORD = outputXML.CreateElement("RECORD");
                         outputXMLRECORD.SetAttribute("Depart", pluReadedPLU.Department.Trim());
                         outputXMLRECORD.SetAttribute("PLU", pluReadedPLU.PLUCallNumber.Trim());
@@ -564,8 +564,8 @@ namespace SolnoRex
                         if (znalezionyPLU != null)
                         {
                             iResult = -1;
-                            int iReturn = axCasScale1.SendDataString(CAS.komunikacja.Adres,
-                            (short)-1, CAS.komunikacja.Rodzaj_Wagi,
+                            axCasScale1.SendDataString(CAS.komunikacja.Adres,
+                            -1, CAS.komunikacja.Rodzaj_Wagi,
                             CAS.komunikacja.Rodzaj_Wagi.ToString(),
                             CCommon.DF_ACTION_DELETE,
                             CCommon.DF_DATA_PLU_V05,
@@ -615,8 +615,8 @@ namespace SolnoRex
             sMessage += Util.GetEcodingBlankString(info, 1300);
 
             iResult = -1;
-                int iReturn = axCasScale1.SendDataString(CAS.komunikacja.Adres,
-                    (short)-1, CAS.komunikacja.Rodzaj_Wagi,
+                axCasScale1.SendDataString(CAS.komunikacja.Adres,
+                    -1, CAS.komunikacja.Rodzaj_Wagi,
                     CAS.komunikacja.Rodzaj_Wagi.ToString(),
                     CCommon.DF_ACTION_DOWNLOAD,
                     CCommon.DF_DATA_INGREDIENT, 
@@ -642,8 +642,8 @@ namespace SolnoRex
                 iResult = -1;
                 this.pluReadedPLU = null;
 
-                int iReturn = this.axCasScale1.SendDataString(CAS.komunikacja.Adres,
-                    (short)-1, CAS.komunikacja.Rodzaj_Wagi,
+                this.axCasScale1.SendDataString(CAS.komunikacja.Adres,
+                    -1, CAS.komunikacja.Rodzaj_Wagi,
                     CAS.komunikacja.Rodzaj_Wagi.ToString(),
                     CCommon.DF_ACTION_UPLOAD,
                     CCommon.DF_DATA_PLU_V05, string.Format("{0:000000}", iId));
@@ -701,7 +701,7 @@ namespace SolnoRex
         {
             iResult = -1;
             int iReturn = axCasScale1.SendDataString(CAS.komunikacja.Adres,
-                (short)-1, CAS.komunikacja.Rodzaj_Wagi,
+                -1, CAS.komunikacja.Rodzaj_Wagi,
                 CAS.komunikacja.Rodzaj_Wagi.ToString(),
                 CCommon.DF_ACTION_DOWNLOAD,
                 CCommon.DF_DATA_PLU_V05, sMessage);
@@ -739,8 +739,6 @@ namespace SolnoRex
         {
             int iResult = 0;
 
-            string strScaleID = "";
-            string strNumID = "";
             switch (e.iDataType)
             {
                 case CCommon.DF_DATA_PLU_V02:

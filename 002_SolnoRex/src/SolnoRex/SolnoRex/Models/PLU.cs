@@ -327,8 +327,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "0000";
-                return iDepartment.ToString(format);
+                return iDepartment.ToString("0000");
             }
             set
             {
@@ -345,8 +344,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "000000";
-                return iPLUCallNumber.ToString(format);
+                return iPLUCallNumber.ToString("000000");
             }
             set
             {
@@ -361,8 +359,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "00";
-                return iPLUType.ToString(format);
+                return iPLUType.ToString("00");
             }
             set
             {
@@ -377,8 +374,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "00";
-                return iUnitWeight.ToString(format);
+                return iUnitWeight.ToString("00");
             }
             set
             {
@@ -393,8 +389,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "0000000000";
-                return iUnitPrice.ToString(format);
+                return iUnitPrice.ToString("0000000000");
             }
             set
             {
@@ -409,8 +404,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "0000";
-                return iGroupNumber.ToString(format);
+                return iGroupNumber.ToString("0000");
             }
             set
             {
@@ -425,8 +419,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "0000000000000";
-                return iItemCode.ToString(format);
+                return iItemCode.ToString("0000000000000");
             }
             set
             {
@@ -441,8 +434,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "0000";
-                return iTareNumber.ToString(format);
+                return iTareNumber.ToString("0000");
             }
             set
             {
@@ -458,8 +450,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "0000000000";
-                return iTareWeight.ToString(format);
+                return iTareWeight.ToString("0000000000");
             }
             set
             {
@@ -475,8 +466,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "000000";
-                return iQuantity.ToString(format);
+                return iQuantity.ToString("000000");
             }
             set
             {
@@ -492,8 +482,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "00";
-                return iQuantityPLUSymbolNo.ToString(format);
+                return iQuantityPLUSymbolNo.ToString("00");
             }
             set
             {
@@ -509,8 +498,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "000000";
-                return iSaleByDate.ToString(format);
+                return iSaleByDate.ToString("000000");
             }
             set
             {
@@ -526,8 +514,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "000000";
-                return iSaleByTime.ToString(format);
+                return iSaleByTime.ToString("000000");
             }
             set
             {
@@ -543,8 +530,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "000000";
-                return iPackedDate.ToString(format);
+                return iPackedDate.ToString("000000");
             }
             set
             {
@@ -560,8 +546,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "000000";
-                return iPackedTime.ToString(format);
+                return iPackedTime.ToString("000000");
             }
             set
             {
@@ -577,8 +562,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "000000";
-                return iProductionDate.ToString(format);
+                return iProductionDate.ToString("000000");
             }
             set
             {
@@ -594,8 +578,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "000000";
-                return iIngredientNo.ToString(format);
+                return iIngredientNo.ToString("000000");
             }
             set
             {
@@ -611,8 +594,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "00";
-                return iFixedPriceFlag.ToString(format);
+                return iFixedPriceFlag.ToString("00");
             }
             set
             {
@@ -628,8 +610,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "000000";
-                return iTraceabilityNo.ToString(format);
+                return iTraceabilityNo.ToString("000000");
             }
             set
             {
@@ -645,8 +626,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "000000";
-                return iOriginNo.ToString(format);
+                return iOriginNo.ToString("000000");
             }
             set
             {
@@ -662,8 +642,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "0000";
-                return iNutritionFactorNo.ToString(format);
+                return iNutritionFactorNo.ToString("0000");
             }
             set
             {
@@ -679,8 +658,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "0000";
-                return iLabelNumer.ToString(format);
+                return iLabelNumer.ToString("0000");
             }
             set
             {
@@ -696,8 +674,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "0000";
-                return iAdditionalLabelNo.ToString(format);
+                return iAdditionalLabelNo.ToString("0000");
             }
             set
             {
@@ -713,8 +690,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "0000";
-                return iBarcodeNo1.ToString(format);
+                return iBarcodeNo1.ToString("0000");
             }
             set
             {
@@ -730,8 +706,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "0000";
-                return iBarcodeNo2.ToString(format);
+                return iBarcodeNo2.ToString("0000");
             }
             set
             {
@@ -747,8 +722,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "0000";
-                return iLabelMessageNo.ToString(format);
+                return iLabelMessageNo.ToString("0000");
             }
             set
             {
@@ -764,8 +738,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "0000000000";
-                return iSpecialPrice.ToString(format);
+                return iSpecialPrice.ToString("0000000000");
             }
             set
             {
@@ -781,8 +754,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "0000000000";
-                return iFixedWeight.ToString(format);
+                return iFixedWeight.ToString("0000000000");
             }
             set
             {
@@ -798,8 +770,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "00";
-                return iLogoImageNo.ToString(format);
+                return iLogoImageNo.ToString("00");
             }
             set
             {
@@ -815,8 +786,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "00";
-                return iPrintPackedDateFlag.ToString(format);
+                return iPrintPackedDateFlag.ToString("00");
             }
             set
             {
@@ -832,8 +802,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "00";
-                return iPrintPackedTimeFlag.ToString(format);
+                return iPrintPackedTimeFlag.ToString("00");
             }
             set
             {
@@ -849,8 +818,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "00";
-                return iPrintSellByDateFlag.ToString(format);
+                return iPrintSellByDateFlag.ToString("00");
             }
             set
             {
@@ -866,8 +834,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "00";
-                return iPrintSellByTimeFlag.ToString(format);
+                return iPrintSellByTimeFlag.ToString("00");
             }
             set
             {
@@ -883,8 +850,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "00";
-                return iName1Size.ToString(format);
+                return iName1Size.ToString("00");
             }
             set
             {
@@ -900,8 +866,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "00";
-                return iName2Size.ToString(format);
+                return iName2Size.ToString("00");
             }
             set
             {
@@ -917,8 +882,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "00";
-                return iName3Size.ToString(format);
+                return iName3Size.ToString("00");
             }
             set
             {
@@ -934,8 +898,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "00";
-                return iName4Size.ToString(format);
+                return iName4Size.ToString("00");
             }
             set
             {
@@ -951,8 +914,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "00";
-                return iName5Size.ToString(format);
+                return iName5Size.ToString("00");
             }
             set
             {
@@ -968,8 +930,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "00";
-                return iName6Size.ToString(format);
+                return iName6Size.ToString("00");
             }
             set
             {
@@ -985,8 +946,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "00";
-                return iName7Size.ToString(format);
+                return iName7Size.ToString("00");
             }
             set
             {
@@ -1002,8 +962,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "00";
-                return iName8Size.ToString(format);
+                return iName8Size.ToString("00");
             }
             set
             {
@@ -1115,8 +1074,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "00";
-                return iTraceabilityUseFlag.ToString(format);
+                return iTraceabilityUseFlag.ToString("00");
             }
             set
             {
@@ -1168,8 +1126,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "00";
-                return iTaxNo.ToString(format);
+                return iTaxNo.ToString("00");
             }
             set
             {
@@ -1185,8 +1142,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "00000";
-                return iPercentTare.ToString(format);
+                return iPercentTare.ToString("00000");
             }
             set
             {
@@ -1202,8 +1158,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "00000";
-                return iTarePercentLimit.ToString(format);
+                return iTarePercentLimit.ToString("00000");
             }
             set
             {
@@ -1219,8 +1174,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "000000";
-                return iCookByDate.ToString(format);
+                return iCookByDate.ToString("000000");
             }
             set
             {
@@ -1236,8 +1190,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "000000";
-                return iBonus.ToString(format);
+                return iBonus.ToString("000000");
             }
             set
             {
@@ -1253,8 +1206,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "0000";
-                return iReferenceDept.ToString(format);
+                return iReferenceDept.ToString("0000");
             }
             set
             {
@@ -1270,8 +1222,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "000000";
-                return iReferencePLU.ToString(format);
+                return iReferencePLU.ToString("000000");
             }
             set
             {
@@ -1287,8 +1238,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "0000";
-                return iCoupledDept.ToString(format);
+                return iCoupledDept.ToString("0000");
             }
             set
             {
@@ -1304,8 +1254,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "000000";
-                return iCoupledPLU.ToString(format);
+                return iCoupledPLU.ToString("000000");
             }
             set
             {
@@ -1321,8 +1270,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "00";
-                return iLinkPLUCount.ToString(format);
+                return iLinkPLUCount.ToString("00");
             }
             set
             {
@@ -1338,8 +1286,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "0000";
-                return iLinkDept1.ToString(format);
+                return iLinkDept1.ToString("0000");
             }
             set
             {
@@ -1355,8 +1302,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "000000";
-                return iLinkPLU1.ToString(format);
+                return iLinkPLU1.ToString("000000");
             }
             set
             {
@@ -1372,8 +1318,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "0000";
-                return iLinkDept2.ToString(format);
+                return iLinkDept2.ToString("0000");
             }
             set
             {
@@ -1389,8 +1334,7 @@ namespace SolnoRex.Models
         {
             get
             {
-                string format = "000000";
-                return iLinkPLU2.ToString(format);
+                return iLinkPLU2.ToString("000000");
             }
             set
             {
